@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections;
+
+public class EmptySceneController : MonoBehaviour
+{
+
+    void Start()
+    {
+        StartCoroutine(startTwoGem());
+    }
+
+    void Update()
+    {
+
+    }
+
+    IEnumerator startTwoGem()
+    {
+        // Waits half a second, then loads the game scene.
+        yield return new WaitForSeconds(0.5f);
+        Application.LoadLevel(Setting.SCENE_GAME);
+    }
+
+}
