@@ -27,7 +27,7 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(console);
         BillingStore.current = new BillingStore();
-        Directory.Delete(dataPath, true);
+        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
         Assert.Empty(Engine.errors);
     }
 
