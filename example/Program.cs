@@ -88,6 +88,8 @@ public static class Game
         if (sprite != null) what += " sprite " + sprite.sprite?.name + " " + sprite.color;
         if (image != null) what += " image " + image.sprite?.name + " " + image.color;
         if (text != null) what += " text \"" + text.text.Replace("\n", " ") + "\" " + text.color;
+        if (t.localScale.x != 1 || t.localScale.y != 1) what += " scale " + t.localScale;
+        if (t.eulerAngles.z != 0) what += " turned " + t.eulerAngles.z.ToString("0") + "°";
         Console.WriteLine(new string(' ', depth * 2) + t.gameObject.name + " " + t.position + what);
         for (int i = 0; i < t.childCount; i++) show(t.GetChild(i), depth + 1);
     }
@@ -248,14 +250,8 @@ public static class Game
         GameObject coin = sprite("gem", null, 0, 0, "gem");
         box(coin, 0.6f, 0.6f);
         CoinController coinController = coin.AddComponent<CoinController>();
-        GameObject coinUpText = obj("coinUpText");
-        coinUpText.AddComponent<SpriteRenderer>();
-        coinUpText.AddComponent<Text>().text = "+1";
-        CoinUpTextController rise = coinUpText.AddComponent<CoinUpTextController>();
-        rise.deltaY = 1;
-        rise.timeY = 0.6f;
-        rise.procentTimeToStartAlpha = 0.5f;
-        coinController.coinUpText = Engine.prefab(coinUpText);
+        coinController.coinUpText = fadingParticle("coinUpText", 1);
+        coinController.coinUpText.AddComponent<Text>().text = "+1";
         coinController.coinUpY = 0.5f;
         coinController.deltaY = 0.2f;
         coinController.speedY = 0.4f;
