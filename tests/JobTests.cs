@@ -276,6 +276,7 @@ public class JobTests : GameTest
         Assert.Contains("[store] restore: nothing owned", said);
         Assert.NotNull(named("Buy"));
         Assert.False(PlayerSkinController.getInstance().isOpen(5));
+        Assert.DoesNotContain("SelectCharacterPanel.buyGoldCharacter", said);
         run("click Home", "wait 0.6");
         Assert.Equal(2, count("[ads] banner shown"));
     }
@@ -292,8 +293,14 @@ public class JobTests : GameTest
         BillingStore.current = new PaidStore();
         run("wait 0.8", "click NoAds");
         Assert.Contains("[ads] banner hidden", said);
-        run("click Characters", "wait 0.6", "drag -15", "click Buy");
+        run("click Characters", "wait 0.6", "drag -15", "click Restore");
         Assert.True(PlayerSkinController.getInstance().isOpen(5));
+        PlayerPrefs.SetInt("PlayerSkinController.isSkinOpenedgold", 0);
+        run("drag 3", "drag -3");
+        Assert.NotNull(named("Buy"));
+        run("click Buy");
+        Assert.True(PlayerSkinController.getInstance().isOpen(5));
+        Assert.Equal(2, count("SelectCharacterPanel.buyGoldCharacter"));
         Assert.NotNull(named("Play"));
         Assert.Null(named("Buy"));
         run("click Home", "wait 0.6");
