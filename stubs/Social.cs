@@ -1,6 +1,6 @@
 // Stand-in for the game-services platform behind the Unity engine's Social API (sign-in,
-// achievements, leaderboard). It signs a local player in, keeps the achievements reported, and
-// prints what the platform's screens would show.
+// achievements, leaderboard). It signs a local player in, keeps the achievements reported and the
+// best score reported to each leaderboard, and prints what the platform's screens would show.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,12 +23,14 @@ namespace UnityEngine
     public static class Social
     {
         static readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
+        static readonly Dictionary<string, long> bestScores = new Dictionary<string, long>();
 
         public static LocalUser localUser { get; private set; } = new LocalUser();
 
         internal static void reset()
         {
             achievements.Clear();
+            bestScores.Clear();
             localUser = new LocalUser();
         }
 
@@ -42,10 +44,21 @@ namespace UnityEngine
             callback(localUser.authenticated);
         }
 
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            if (localUser.authenticated)
+            {
+                if (!bestScores.TryGetValue(board, out long best) || score > best) bestScores[board] = score;
+                Console.WriteLine("[games] score " + score + " reported to " + board);
+            }
+            callback(localUser.authenticated);
+        }
+
         public static void ShowAchievementsUI() =>
             Console.WriteLine("[games] achievements: " + (achievements.Count == 0 ? "none" : string.Join(", ", achievements.Select(a => a.Key + " " + a.Value + "%"))));
 
         public static void ShowLeaderboardUI() =>
-            Console.WriteLine("[games] leaderboard: " + localUser.userName + ", no score reported");
+            Console.WriteLine("[games] leaderboard: " + (bestScores.Count == 0 ? localUser.userName + ", no score reported"
+                : string.Join(", ", bestScores.Select(b => b.Key + " " + localUser.userName + " " + b.Value))));
     }
 }

@@ -363,7 +363,14 @@ public class JobTests : GameTest
         Assert.Equal(12, PlayerPrefs.GetInt("achievement_score_10", 0));
         run("wait 1", "click Achievements", "click Leaderboard");
         Assert.Contains("[games] achievements: achievement_score_10 100%", said);
-        Assert.Contains("[games] leaderboard: Player", said);
+        Assert.Contains("[games] leaderboard: leaderboard_score Player 12", said);
+        run("click Restart");
+        play();
+        run("wait 5.1");
+        hitPlayer();
+        run("wait 1", "click Leaderboard");
+        Assert.Contains("[games] score 5 reported to leaderboard_score", said);
+        Assert.Equal(2, count("[games] leaderboard: leaderboard_score Player 12"));
     }
 
     [Fact]
