@@ -57,6 +57,7 @@ public class SolranorAutoFade:MonoBehaviour {
         if (imageFade == null)
         {
             loadLevel();
+            mFading = false;
             gameObject.SetActive(false);
             yield return null;
         }

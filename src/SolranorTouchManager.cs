@@ -50,7 +50,7 @@ public class SolranorTouchManager : MonoBehaviour
                 {
                     setTouchDown(touch.position, touch.fingerId);
                 }
-                else if (touch.phase == TouchPhase.Ended)
+                else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     setTouchUp(touch.position, touch.fingerId);
                 }
@@ -72,7 +72,7 @@ public class SolranorTouchManager : MonoBehaviour
             }
         }
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             backDownListeners();
         }

@@ -76,8 +76,8 @@ public class SolranorTweenCombine : SolranorTweenBase {
 			start();
 		} else {
 			// Fires this sequence's own end listeners, so a combine can be nested inside another.
-			endTween();
 			stop();
+			endTween();
 		}
 	}
 }

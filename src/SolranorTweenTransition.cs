@@ -22,7 +22,7 @@ public class SolranorTweenTransition
 	}
 	
 	/// <summary>
-	/// Any type without its own case, LINEAR included, falls to easeIn.
+	/// Any type without its own case, LINEAR included, falls to linear.
 	/// </summary>
 	public static TransitionFunction getTransitionFunction(Type typeFunction) {
 		switch (typeFunction) {
@@ -43,7 +43,7 @@ public class SolranorTweenTransition
 		case Type.EASE_OUT_BOUNCE:
 			return new TransitionFunction (easeOutBounce);
 		default:
-			return new TransitionFunction (easeIn);
+			return new TransitionFunction (linear);
 		}
 	}
 
@@ -77,7 +77,7 @@ public class SolranorTweenTransition
 
 		float period = 0.6f;
 		float s = period / 6.2f;
-		float t = ratio;
+		float t = ratio - 1;
 		return -1.0f * Mathf.Pow (2.0f, 10.0f * t) * Mathf.Sin ((t - s) * 6.2831855f / period);
 	}
 	

@@ -62,7 +62,7 @@ public class UiCanvasController : MonoBehaviour {
 
   public void showHelp () {
     help.gameObject.SetActive(true);
-    deleteMainMenu();
+    StartCoroutine(deleteMainMenu());
     gameMenu.gameObject.SetActive(true);
     showHelpListeners();
   }

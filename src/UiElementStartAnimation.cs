@@ -117,13 +117,19 @@ public class UiElementStartAnimation : MonoBehaviour
 		{
 			return;
 		}
+		SolranorTweenBase lastTween = null;
 		for (int i = 0; i < this.tweensArrays[this.currentTween].animationTweens.Length; i++)
 		{
 			SolranorTweenBase solranorTweenBase = UiElementStartAnimation.AnimationTween.createTween(base.gameObject, this.tweensArrays[this.currentTween].animationTweens[i]);
 			if (solranorTweenBase != null)
 			{
 				solranorTweenBase.start();
+				lastTween = solranorTweenBase;
 			}
+		}
+		if (lastTween != null && this.currentTween + 1 < this.tweensArrays.Length)
+		{
+			lastTween.addEndTweenEvent(new SolranorTweenBase.EndTweenListener(this.endWait));
 		}
 		this.currentTween++;
 	}

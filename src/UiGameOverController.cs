@@ -84,7 +84,7 @@ public class UiGameOverController : MonoBehaviour
 		{
 			GameController gameController = UnityEngine.Object.FindObjectOfType<GameController>();
 			gameController.newCharcterDown(true);
-			PlayerPrefs.SetInt(UiGameOverController.CHARACTER_NOW, UnityEngine.Random.Range(this.characterMin, this.characterMax));
+			PlayerPrefs.SetInt(UiGameOverController.CHARACTER_NOW, UnityEngine.Random.Range(this.characterMin, this.characterMax + 1));
 			return;
 		}
 		CoinManager.getInstance().addCoin(20);

@@ -60,7 +60,7 @@ namespace UnityEngine
         public static Vector3 mousePosition => Engine.mousePosition;
         public static bool GetMouseButtonDown(int button) => Engine.mouseDown;
         public static bool GetMouseButtonUp(int button) => Engine.mouseUp;
-        public static bool GetKey(KeyCode key) => false;
+        public static bool GetKeyDown(KeyCode key) => false;
     }
 
     public static class PlayerPrefs

@@ -29,6 +29,8 @@ public class JobTests : GameTest
         run("click Play", "wait 2");
         Assert.NotNull(named("Help"));
         Assert.Equal("", text("Score"));
+        run("wait 0.6");
+        Assert.Null(named("MainMenu"));
         start();
         run("wait 0.8");
         find<GameController>().timeSpawns = new float[0];
@@ -425,6 +427,9 @@ public class JobTests : GameTest
         run("wait 0.3");
         Assert.Equal(0, fade.color.a);
         Assert.Null(named("Fade"));
+        Engine.sceneObjects().Select(go => go.GetComponent<SolranorAutoFade>()).First(f => f != null).imageFade = null;
+        run("click Home", "wait 0.8", "click Challenges", "wait 0.1");
+        Assert.Equal(4, Application.loadedLevel);
     }
 
     [Fact]
@@ -449,6 +454,8 @@ public class JobTests : GameTest
         run("wait 0.2");
         touch(TouchPhase.Moved, 160);
         touch(TouchPhase.Moved, 130);
-        Assert.Equal("down (100.00, 100.00);up;down (100.00, 100.00);slash down;", heard);
+        touch(TouchPhase.Canceled, 130);
+        touch(TouchPhase.Began, 120);
+        Assert.Equal("down (100.00, 100.00);up;down (100.00, 100.00);slash down;down (100.00, 120.00);", heard);
     }
 }

@@ -84,6 +84,7 @@ public class RuleTests : GameTest
         Assert.Equal(0.0625f, SolranorTweenTransition.easeInOut(0.25f));
         Assert.Equal(1, SolranorTweenTransition.easeOutBounce(1 / 2.75f), 4);
         Assert.True(SolranorTweenTransition.easeOutElastic(0.2f) > 1);
+        for (float ratio = 0.05f; ratio < 1; ratio += 0.1f) Assert.InRange(SolranorTweenTransition.easeInElastic(ratio), -1, 1);
         Assert.Equal(0.875f, SolranorTweenTransition.getTransitionFunction(SolranorTweenTransition.Type.EASE_OUT)(0.5f));
     }
 
@@ -121,6 +122,13 @@ public class RuleTests : GameTest
         Assert.Equal(scale, looped.transform.localScale.x);
         Assert.False(loop.active);
         Assert.Equal(new Vector3(4, 4), other.transform.position);
+        SolranorTweenCombine outer = new SolranorTweenCombine(other, true), inner = new SolranorTweenCombine(other, false);
+        inner.moveTo(0, 0, 0.1f, SolranorTweenTransition.linear);
+        inner.moveTo(4, 4, 0.1f, SolranorTweenTransition.linear);
+        outer.addTween(inner);
+        outer.start();
+        run("wait 0.25");
+        Assert.True(other.transform.position.x < 4);
     }
 
     [Fact]
