@@ -49,12 +49,12 @@ public class SelectCharacterPanel : MonoBehaviour {
     updateCharacterSpriteActive();
     AdsManager.getInstance().hideBanner();
     Debug.Log("SelectPNEL.START");
-    IapManager.getInstance().addGoldCharacterBuyListener(buyGoldCharacterTTTTTTT);
+    IapManager.getInstance().addGoldCharacterBuyListener(buyGoldCharacter);
   }
 
   void OnDestroy() {
     Debug.Log("SelectPNEL.OnDestroy");
-    IapManager.getInstance().removeGoldCharacterBuyListener(buyGoldCharacterTTTTTTT);
+    IapManager.getInstance().removeGoldCharacterBuyListener(buyGoldCharacter);
   }
 
   void Update () {
@@ -143,7 +143,7 @@ public class SelectCharacterPanel : MonoBehaviour {
     }
   }
 
-  public void buyGoldCharacterTTTTTTT () {
+  public void buyGoldCharacter () {
     Debug.Log("SelectCharacterPanel.buyGoldCharacter");
     updateUi();
   }
