@@ -20,18 +20,18 @@ public class CoinController : MonoBehaviour
     {
         work=true;
 
-        SolranorTweenCombine a = new SolranorTweenCombine(gameObject, true);
+        SolranorTweenCombine tweenMove = new SolranorTweenCombine(gameObject, true);
         // Each leg of the bob takes deltaY / speedY seconds. For example, 0.5 / 1 gives 0.5 s up
         // and 0.5 s back. speedY must not be zero.
-        a.moveTo(transform.position.x, transform.position.y + deltaY, deltaY / speedY, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-        a.moveTo(transform.position.x, transform.position.y, deltaY / speedY, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-        a.start();
+        tweenMove.moveTo(transform.position.x, transform.position.y + deltaY, deltaY / speedY, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+        tweenMove.moveTo(transform.position.x, transform.position.y, deltaY / speedY, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+        tweenMove.start();
 
         // The coin starts fully transparent so the tween below can fade it in over timeAlphaBegin.
         GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0f);
 
-        SolranorTweenAlpha b = new SolranorTweenAlpha(gameObject, timeAlphaBegin, 1, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-        b.start();
+        SolranorTweenAlpha tweenAlpha = new SolranorTweenAlpha(gameObject, timeAlphaBegin, 1, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+        tweenAlpha.start();
     }
 
     void OnTriggerEnter2D(Collider2D other)
@@ -46,11 +46,11 @@ public class CoinController : MonoBehaviour
 
             CoinManager.getInstance().coinUp();
 
-            SolranorTweenAlpha a = new SolranorTweenAlpha(gameObject, timeAlphaEnd, 0, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-            a.addEndTweenEvent(endAlphaEnd);
-            a.start();
-            SolranorTweenScale c = new SolranorTweenScale(gameObject, timeAlphaEnd, scaleEnd, scaleEnd, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-            c.start();
+            SolranorTweenAlpha tweenAlpha = new SolranorTweenAlpha(gameObject, timeAlphaEnd, 0, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+            tweenAlpha.addEndTweenEvent(endAlphaEnd);
+            tweenAlpha.start();
+            SolranorTweenScale tweenScale = new SolranorTweenScale(gameObject, timeAlphaEnd, scaleEnd, scaleEnd, new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+            tweenScale.start();
             Instantiate(coinUpText, new Vector3(transform.position.x,transform.position.y+coinUpY), transform.rotation);
 
             SolranorMusicManager.getInstance().play("gem");

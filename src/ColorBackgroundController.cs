@@ -93,13 +93,13 @@ public class ColorBackgroundController : MonoBehaviour
             wallColor = wallColors[currentColors[index]];
             backgroundColor = backroundColors[currentColors[index]];
             colorUpdateListeners(wallColor, backgroundColor, timeTweenColor);
-            SolranorTweenColor a;
-            a = new SolranorTweenColor(background, timeTweenColor, backroundColors[currentColors[index]],new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-            a.start();
-            a = new SolranorTweenColor(wallUp, timeTweenColor, wallColors[currentColors[index]],new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-            a.start();
-            a = new SolranorTweenColor(wallDown, timeTweenColor, wallColors[currentColors[index]],new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
-            a.start();
+            SolranorTweenColor tween;
+            tween = new SolranorTweenColor(background, timeTweenColor, backroundColors[currentColors[index]],new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+            tween.start();
+            tween = new SolranorTweenColor(wallUp, timeTweenColor, wallColors[currentColors[index]],new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+            tween.start();
+            tween = new SolranorTweenColor(wallDown, timeTweenColor, wallColors[currentColors[index]],new SolranorTweenTransition.TransitionFunction(SolranorTweenTransition.linear));
+            tween.start();
             currentColors.RemoveAt(index);
 
             // currentSpeed keeps counting past the array. After the last entry, the speed stays at

@@ -6,7 +6,7 @@ public class EmptySceneController : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(startTwoGem());
+        StartCoroutine(loadGameScene());
     }
 
     void Update()
@@ -14,7 +14,7 @@ public class EmptySceneController : MonoBehaviour
 
     }
 
-    IEnumerator startTwoGem()
+    IEnumerator loadGameScene()
     {
         // Waits half a second, then loads the game scene.
         yield return new WaitForSeconds(0.5f);

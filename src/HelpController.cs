@@ -22,16 +22,16 @@ public class HelpController : MonoBehaviour {
   }
 
   void OnDestroy () {
-    SolranorTouchManager loader = FindObjectOfType<SolranorTouchManager>();
-    if (loader != null) {
-      loader.removeTouchDownEvent(touchDown);
+    SolranorTouchManager touchManager = FindObjectOfType<SolranorTouchManager>();
+    if (touchManager != null) {
+      touchManager.removeTouchDownEvent(touchDown);
     }
   }
 
   void OnEnable () {
-    SolranorTouchManager loader = FindObjectOfType<SolranorTouchManager>();
-    if (loader != null) {
-      loader.addTouchDownEvent(touchDown);
+    SolranorTouchManager touchManager = FindObjectOfType<SolranorTouchManager>();
+    if (touchManager != null) {
+      touchManager.addTouchDownEvent(touchDown);
     }
     jumpImage.SetActive(false);
     jumpText.SetActive(false);

@@ -52,8 +52,6 @@ public class SolranorAutoFade:MonoBehaviour {
 	IEnumerator Fade (float aFadeOutTime,float aFadeInTime, Color aColor) {
 		float t = 0.0f;
 
-        float wawwaw = aFadeOutTime;
-
         if (imageFade == null)
         {
             loadLevel();
@@ -65,7 +63,7 @@ public class SolranorAutoFade:MonoBehaviour {
         GetComponent<Canvas>().sortingOrder = 10;
 		while (t < 1.0f) {
 			yield return new WaitForEndOfFrame ();
-			t = Mathf.Clamp01 (t + (Time.deltaTime / wawwaw));
+			t = Mathf.Clamp01 (t + (Time.deltaTime / aFadeOutTime));
             
             imageFade.color = new Color (aColor.r,aColor.g,aColor.b, t);
 		}

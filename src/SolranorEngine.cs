@@ -41,18 +41,18 @@ public class SolranorEngine : MonoBehaviour
 			File.Delete (path);
 		}
 		
-		StartCoroutine (share1 (shareText, path, fileName));
+		StartCoroutine (captureScreenshot (shareText, path, fileName));
 	}
 
-	IEnumerator share1 (string shareText, string path, string fileName)
+	IEnumerator captureScreenshot (string shareText, string path, string fileName)
 	{
 		yield return new WaitForEndOfFrame ();
 
 		Application.CaptureScreenshot (fileName);
-		StartCoroutine (share2 (shareText, path));
+		StartCoroutine (shareWhenSaved (shareText, path));
 	}
 
-	IEnumerator share2 (string shareText, string path)
+	IEnumerator shareWhenSaved (string shareText, string path)
 	{
 		while (!File.Exists (path)) {
 			yield return new WaitForSeconds (0.15f);
@@ -64,7 +64,7 @@ public class SolranorEngine : MonoBehaviour
 	// share texture
 	Texture2D takeScreenshot ()
 	{
-		// tu kamore schitivaetsia izobrazhenie        
+		// the image is read from this camera
 		Camera scrCamera = Camera.main;
 		
 		int width = Screen.width; 
@@ -72,7 +72,7 @@ public class SolranorEngine : MonoBehaviour
 		
 		Texture2D bitmap = new Texture2D (width, height, TextureFormat.RGB24, false);        
 
-		// sozdaiom tekstury s razmerami ekrana
+		// a texture the size of the screen
 		RenderTexture renderTexture = new RenderTexture (width, height, 24);
 		scrCamera.targetTexture = renderTexture;             
 		

@@ -14,11 +14,11 @@ public class SolranorTouchManager : MonoBehaviour
     public delegate void SlashListener (Vector2 pos);
 
     private bool touchUse;
-    private List<SolranorTouch> toches;
+    private List<SolranorTouch> touches;
 
-    private event TouchListener toushesDownListeners = delegate
+    private event TouchListener touchDownListeners = delegate
     {};
-    private event TouchListener toushesUpListeners = delegate
+    private event TouchListener touchUpListeners = delegate
     {};
     private event ClickListener clickListeners = delegate
     {};
@@ -32,7 +32,7 @@ public class SolranorTouchManager : MonoBehaviour
     void Awake ()
     {
         touchUse = (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.BlackBerryPlayer);
-        toches = new List<SolranorTouch>();
+        touches = new List<SolranorTouch>();
     }
 
     // Update is called once per frame
@@ -100,59 +100,59 @@ public class SolranorTouchManager : MonoBehaviour
 
     public void addTouchDownEvent(TouchListener touchListener)
     {
-        toushesDownListeners += touchListener;
+        touchDownListeners += touchListener;
     }
 
     public void removeTouchDownEvent(TouchListener touchListener)
     {
-        toushesDownListeners -= touchListener;
+        touchDownListeners -= touchListener;
     }
 
     private void setTouchDown(Vector2 pos, int fingerId)
     {
-        for (int i = 0; i < toches.Count; i++)
+        for (int i = 0; i < touches.Count; i++)
         {
-            if (toches[i].fingerId == fingerId)
+            if (touches[i].fingerId == fingerId)
             {
                 return;
             }
         }
-        SolranorTouch j = null;
-        for (int i = 0; i < toches.Count; i++)
+        SolranorTouch touch = null;
+        for (int i = 0; i < touches.Count; i++)
         {
-            if (!toches[i].alive)
+            if (!touches[i].alive)
             {
-                j = toches[i];
+                touch = touches[i];
                 break;
             }
         }
-        if (j == null)
+        if (touch == null)
         {
-            j = new SolranorTouch ();
-            toches.Add (j);
+            touch = new SolranorTouch ();
+            touches.Add (touch);
         }
-        j.fingerId = fingerId;
-        j.alive = true;
-        j.pos = pos;
-        j.posSlash = pos;
-        j.timeSlash = j.timeDown = Time.time;
-        toushesDownListeners (j.pos, fingerId);
+        touch.fingerId = fingerId;
+        touch.alive = true;
+        touch.pos = pos;
+        touch.posSlash = pos;
+        touch.timeSlash = touch.timeDown = Time.time;
+        touchDownListeners (touch.pos, fingerId);
     }
 
     private void setTouchUp(Vector2 pos, int fingerId)
     {
-        foreach (SolranorTouch j in toches)
+        foreach (SolranorTouch touch in touches)
         {
-            if (j.fingerId == fingerId)
+            if (touch.fingerId == fingerId)
             {
-                toushesUpListeners (pos, fingerId);
-                if (Time.time - j.timeDown < timeClick && !j.slash)
+                touchUpListeners (pos, fingerId);
+                if (Time.time - touch.timeDown < timeClick && !touch.slash)
                 {
                     clickListeners (pos, fingerId);
                 }
-                j.fingerId = -99;
-                j.alive = false;
-                j.slash = false;
+                touch.fingerId = -99;
+                touch.alive = false;
+                touch.slash = false;
                 return;
             }
         }
@@ -160,35 +160,35 @@ public class SolranorTouchManager : MonoBehaviour
 
     private void setSlash(Vector2 pos, int fingerId)
     {
-        foreach (SolranorTouch j in toches)
+        foreach (SolranorTouch touch in touches)
         {
-            if (j.fingerId == fingerId)
+            if (touch.fingerId == fingerId)
             {
-                if (!j.alive)
+                if (!touch.alive)
                 {
                     return;
                 }
-                if (j.slash)
+                if (touch.slash)
                 {
                     return;
                 }
-                if (Mathf.Abs (pos.y - j.posSlash.y) > lenghtSlash && Time.time - j.timeSlash < timeSlash)
+                if (Mathf.Abs (pos.y - touch.posSlash.y) > lenghtSlash && Time.time - touch.timeSlash < timeSlash)
                 {
-                    j.slash = true;
-                    if (pos.y > j.posSlash.y)
+                    touch.slash = true;
+                    if (pos.y > touch.posSlash.y)
                     {
-                        slashUpListeners (j.pos);
+                        slashUpListeners (touch.pos);
                     }
                     else
                     {
-                        slashDownListeners (j.pos);
+                        slashDownListeners (touch.pos);
                     }
                     return;
                 }
                 else
                 {
-                    j.timeSlash = Time.time;
-                    j.posSlash = pos;
+                    touch.timeSlash = Time.time;
+                    touch.posSlash = pos;
                 }
                 return;
             }

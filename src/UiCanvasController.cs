@@ -12,7 +12,6 @@ public class UiCanvasController : MonoBehaviour {
   private event ShowHelpListener showHelpListeners = delegate  { };
 
   private static UiCanvasController instance;
-  private static ShowHelpListener lm;
 
   public static UiCanvasController getInstance() {
     return instance;

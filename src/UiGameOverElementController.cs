@@ -35,9 +35,9 @@ public class UiGameOverElementController : MonoBehaviour
 		}
 		else
 		{
-			Color color2 = base.GetComponent<Image>().color;
-			this.mAlphaOld = color2.a;
-			base.GetComponent<Image>().color = new Color(color2.r, color2.g, color2.b, 0f);
+			Color color = base.GetComponent<Image>().color;
+			this.mAlphaOld = color.a;
+			base.GetComponent<Image>().color = new Color(color.r, color.g, color.b, 0f);
 		}
 		SolranorTweenBase solranorTweenBase = new SolranorTweenBase(base.gameObject, this.timeWait, 1, SolranorTweenTransition.linear);
 		solranorTweenBase.addEndTweenEvent(new SolranorTweenBase.EndTweenListener(this.startAlpha));
