@@ -30,11 +30,11 @@ public class UiGameOverController : MonoBehaviour
 
 	private void Start ()
 	{
-		int @int = PlayerPrefs.GetInt(UiGameOverController.REWARD_VIDEO_NOW, UnityEngine.Random.Range(this.minRewardVideo, this.maxRewardVideo + 1));
-		@int--;
-		PlayerPrefs.SetInt(UiGameOverController.REWARD_VIDEO_NOW, @int);
-		UnityEngine.Debug.Log("rewarVideoNow = " + @int);
-		if (@int <= 0 && AdsManager.getInstance().rewardVideoAvaible())
+		int rewardVideoNow = PlayerPrefs.GetInt(UiGameOverController.REWARD_VIDEO_NOW, UnityEngine.Random.Range(this.minRewardVideo, this.maxRewardVideo + 1));
+		rewardVideoNow--;
+		PlayerPrefs.SetInt(UiGameOverController.REWARD_VIDEO_NOW, rewardVideoNow);
+		UnityEngine.Debug.Log("rewarVideoNow = " + rewardVideoNow);
+		if (rewardVideoNow <= 0 && AdsManager.getInstance().rewardVideoAvaible())
 		{
 			this.removeFacebookAndRate();
 			UnityEngine.Object.Destroy(this.newCharacterButton);
@@ -44,10 +44,10 @@ public class UiGameOverController : MonoBehaviour
 			PlayerPrefs.SetInt(UiGameOverController.REWARD_VIDEO_NOW, UnityEngine.Random.Range(this.minRewardVideo, this.maxRewardVideo + 1));
 			return;
 		}
-		int num = PlayerPrefs.GetInt(UiGameOverController.GIFT_NOW, this.giftDefault);
-		num--;
-		PlayerPrefs.SetInt(UiGameOverController.GIFT_NOW, num);
-		if (num <= 0)
+		int giftNow = PlayerPrefs.GetInt(UiGameOverController.GIFT_NOW, this.giftDefault);
+		giftNow--;
+		PlayerPrefs.SetInt(UiGameOverController.GIFT_NOW, giftNow);
+		if (giftNow <= 0)
 		{
 			this.removeFacebookAndRate();
 			UnityEngine.Object.Destroy(this.newCharacterButton);
@@ -77,10 +77,10 @@ public class UiGameOverController : MonoBehaviour
 
 	public void giftDown ()
 	{
-		int @int = PlayerPrefs.GetInt(UiGameOverController.CHARACTER_NOW, this.characterDefault);
-		@int--;
-		PlayerPrefs.SetInt(UiGameOverController.CHARACTER_NOW, @int);
-		if (@int <= 0 && PlayerSkinController.getInstance().haveClosed())
+		int characterNow = PlayerPrefs.GetInt(UiGameOverController.CHARACTER_NOW, this.characterDefault);
+		characterNow--;
+		PlayerPrefs.SetInt(UiGameOverController.CHARACTER_NOW, characterNow);
+		if (characterNow <= 0 && PlayerSkinController.getInstance().haveClosed())
 		{
 			GameController gameController = UnityEngine.Object.FindObjectOfType<GameController>();
 			gameController.newCharcterDown(true);
@@ -91,13 +91,13 @@ public class UiGameOverController : MonoBehaviour
 		this.giftButton.gameObject.SetActive(false);
 		this.addGemButton.gameObject.SetActive(true);
 		SolranorMusicManager.getInstance().play("gemGift");
-		int num = UnityEngine.Random.Range(this.minEffect, this.maxEffect);
-		for (int i = 0; i < num; i++)
+		int numEffect = UnityEngine.Random.Range(this.minEffect, this.maxEffect);
+		for (int i = 0; i < numEffect; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.effectPrefab, new Vector3(0f, 0f, 0f), base.transform.rotation) as GameObject;
-			gameObject.transform.SetParent(base.transform.parent);
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.SetActive(true);
+			GameObject effect = UnityEngine.Object.Instantiate(this.effectPrefab, new Vector3(0f, 0f, 0f), base.transform.rotation) as GameObject;
+			effect.transform.SetParent(base.transform.parent);
+			effect.transform.localPosition = new Vector3(0f, 0f, 0f);
+			effect.SetActive(true);
 		}
 	}
 
@@ -113,26 +113,22 @@ public class UiGameOverController : MonoBehaviour
 
 	public void rateDown ()
 	{
-		string empty = string.Empty;
+		string url;
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			empty = this.googlePlayUrl;
+			url = this.googlePlayUrl;
 		}
 		else
 		{
-			empty = this.appstoreUrl;
+			url = this.appstoreUrl;
 		}
-		Application.OpenURL(empty);
+		Application.OpenURL(url);
 	}
 
 	public void shareDown ()
 	{
-		string text = string.Concat(new object[]
-		{
-			"Wow! I Just Scored ",
-			ScoreManager.getInstance().getScore(),
-			" in #CrazySurvivors! Can You Beat Me? \n@studiogames - http://download.example/crazysurvivors"
-		});
+		string text = "Wow! I Just Scored " + ScoreManager.getInstance().getScore() +
+			" in #CrazySurvivors! Can You Beat Me? \n@studiogames - http://download.example/crazysurvivors";
 		SolranorEngine.getInstance().share(text);
 	}
 
@@ -165,13 +161,13 @@ public class UiGameOverController : MonoBehaviour
 		this.rewardVideoButton.gameObject.SetActive(false);
 		this.addGemButton.gameObject.SetActive(true);
 		SolranorMusicManager.getInstance().play("gemGift");
-		int num = UnityEngine.Random.Range(this.minEffect, this.maxEffect);
-		for (int i = 0; i < num; i++)
+		int numEffect = UnityEngine.Random.Range(this.minEffect, this.maxEffect);
+		for (int i = 0; i < numEffect; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.effectPrefab, new Vector3(0f, 0f, 0f), base.transform.rotation) as GameObject;
-			gameObject.transform.SetParent(base.transform.parent);
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.SetActive(true);
+			GameObject effect = UnityEngine.Object.Instantiate(this.effectPrefab, new Vector3(0f, 0f, 0f), base.transform.rotation) as GameObject;
+			effect.transform.SetParent(base.transform.parent);
+			effect.transform.localPosition = new Vector3(0f, 0f, 0f);
+			effect.SetActive(true);
 		}
 	}
 }
