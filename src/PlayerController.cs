@@ -52,7 +52,7 @@ public class PlayerController : ScriptOnParent {
 		GetComponent<SpriteRenderer>().sprite = PlayerSkinController.getInstance().getGameSprite();
 		if(PlayerSkinController.getInstance().getParticleManager()!=null) {
 			Destroy(particleManagers);
-			particleManagers = (GameObject)Instantiate(PlayerSkinController.getInstance().getParticleManager());
+			particleManagers = Instantiate(PlayerSkinController.getInstance().getParticleManager());
 			particleManagers.transform.parent = transform;
 			particleManagers.transform.localPosition = particleManagers.transform.position;
 		}

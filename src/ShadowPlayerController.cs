@@ -18,7 +18,7 @@ public class ShadowPlayerController : MonoBehaviour {
 		GetComponent<SpriteRenderer>().sprite = PlayerSkinController.getInstance().getGameSprite();
 		if(PlayerSkinController.getInstance().getParticleManager()!=null) {
 			Destroy(particleManagers);
-			particleManagers = (GameObject)Instantiate(PlayerSkinController.getInstance().getParticleManager());
+			particleManagers = Instantiate(PlayerSkinController.getInstance().getParticleManager());
 			particleManagers.transform.parent = transform;
 			particleManagers.transform.localPosition = particleManagers.transform.position;
 		}

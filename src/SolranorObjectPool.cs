@@ -45,7 +45,7 @@ public class SolranorObjectPool : MonoBehaviour
             pool.Add(new List<GameObject>());
             for (int i = 0; i < entry.count; ++i)
             {
-                GameObject newObj = Instantiate(entry.prefab) as GameObject;
+                GameObject newObj = Instantiate(entry.prefab);
                 newObj.name = entry.prefab.name;
                 poolObject(newObj);
             }
@@ -69,7 +69,7 @@ public class SolranorObjectPool : MonoBehaviour
                 }
                 else if (!onlyPooled)
                 {
-                    GameObject obj = Instantiate(entries[i].prefab) as GameObject;
+                    GameObject obj = Instantiate(entries[i].prefab);
                     obj.name = entries[i].prefab.name;
                     return obj;
                 }

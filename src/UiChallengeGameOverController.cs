@@ -43,16 +43,16 @@ public class UiChallengeGameOverController : MonoBehaviour {
   }
 
   void endTweenWaitToBegin () {
-    SolranorTweenBase tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(mainImage, timeAlpha, 1, SolranorTweenTransition.linear);
+    SolranorTweenBase tween = SolranorTweenAlpha.createTween(mainImage, timeAlpha, 1, SolranorTweenTransition.linear);
     tween.start();
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(title, timeAlpha, 1, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(title, timeAlpha, 1, SolranorTweenTransition.linear);
     tween.start();
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(detail, timeAlpha, 1, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(detail, timeAlpha, 1, SolranorTweenTransition.linear);
     tween.start();
     SolranorTweenCombine tweenCombine = new SolranorTweenCombine(gameObject, false);
     SolranorTweenBase tweenBase =  new SolranorTweenBase(goalImage, timeGoal, 1, SolranorTweenTransition.linear);
     tweenCombine.addTween(tweenBase);
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(goalImage, timeAlpha, 1, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(goalImage, timeAlpha, 1, SolranorTweenTransition.linear);
     tweenCombine.addTween(tween);
     tweenCombine.start();
     tweenBase = new SolranorTweenBase(goalImage, timeGoalCompleted, 1, SolranorTweenTransition.linear);
@@ -62,13 +62,13 @@ public class UiChallengeGameOverController : MonoBehaviour {
   }
 
   void endTweenWaitCompleted () {
-    SolranorTweenBase tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(mainImage, timeAlpha, 0, SolranorTweenTransition.linear);
+    SolranorTweenBase tween = SolranorTweenAlpha.createTween(mainImage, timeAlpha, 0, SolranorTweenTransition.linear);
     tween.start();
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(title, timeAlpha, 0, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(title, timeAlpha, 0, SolranorTweenTransition.linear);
     tween.start();
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(detail, timeAlpha, 0, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(detail, timeAlpha, 0, SolranorTweenTransition.linear);
     tween.start();
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(goalImage, timeAlpha, 0, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(goalImage, timeAlpha, 0, SolranorTweenTransition.linear);
     tween.start();
     SolranorTweenBase tweenBase = new SolranorTweenBase(goalImage, timeWaitToNewGoal, 1, SolranorTweenTransition.linear);
     tweenBase.addEndTweenEvent(endTweenWaitToNewGoal);
@@ -79,11 +79,11 @@ public class UiChallengeGameOverController : MonoBehaviour {
     mSpriteGoal = GoalManager.getInstance().newGoalInit();
     if (GoalManager.getInstance().isGoal()) {
       initData();
-      SolranorTweenBase tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(mainImage, timeAlpha, 1, SolranorTweenTransition.linear);
+      SolranorTweenBase tween = SolranorTweenAlpha.createTween(mainImage, timeAlpha, 1, SolranorTweenTransition.linear);
       tween.start();
-      tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(title, timeAlpha, 1, SolranorTweenTransition.linear);
+      tween = SolranorTweenAlpha.createTween(title, timeAlpha, 1, SolranorTweenTransition.linear);
       tween.start();
-      tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(detail, timeAlpha, 1, SolranorTweenTransition.linear);
+      tween = SolranorTweenAlpha.createTween(detail, timeAlpha, 1, SolranorTweenTransition.linear);
       tween.start();
       SolranorTweenBase tweenBase = new SolranorTweenBase(gameObject, timeGoalNew, 1, SolranorTweenTransition.linear);
       tweenBase.addEndTweenEvent(endTweenNewGoal);
@@ -94,11 +94,11 @@ public class UiChallengeGameOverController : MonoBehaviour {
   }
 
   void endTweenNewGoal () {
-    SolranorTweenBase tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(mainImage, timeAlpha, 0, SolranorTweenTransition.linear);
+    SolranorTweenBase tween = SolranorTweenAlpha.createTween(mainImage, timeAlpha, 0, SolranorTweenTransition.linear);
     tween.start();
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(title, timeAlpha, 0, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(title, timeAlpha, 0, SolranorTweenTransition.linear);
     tween.start();
-    tween = (SolranorTweenBase)SolranorTweenAlpha.createTween(detail, timeAlpha, 0, SolranorTweenTransition.linear);
+    tween = SolranorTweenAlpha.createTween(detail, timeAlpha, 0, SolranorTweenTransition.linear);
     tween.start();
     SolranorTweenBase tweenBase = new SolranorTweenBase(gameObject, timeAlpha, 1, SolranorTweenTransition.linear);
     tweenBase.addEndTweenEvent(endEnd);

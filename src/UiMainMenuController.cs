@@ -31,8 +31,7 @@ public class UiMainMenuController : MonoBehaviour
 	{
 		for (int i = 0; i < this.mainMenuObjects.Length; i++)
 		{
-			GameObject gameObject = this.mainMenuObjects[i];
-			gameObject.SetActive(false);
+			this.mainMenuObjects[i].SetActive(false);
 		}
 	}
 }
