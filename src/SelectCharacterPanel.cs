@@ -136,8 +136,8 @@ public class SelectCharacterPanel : MonoBehaviour {
     } else if (PlayerSkinController.getInstance().isPay(mCurrent)) {
       buyButton.gameObject.SetActive(true);
       bonusText.gameObject.SetActive(true);
-      Text chellengeText = buyButton.GetComponentInChildren<Text>();
-      chellengeText.text = IapManager.getInstance().getPriceGold();
+      Text buyText = buyButton.GetComponentInChildren<Text>();
+      buyText.text = IapManager.getInstance().getPriceGold();
     } else {
       lockButton.gameObject.SetActive(true);
     }
