@@ -12,7 +12,7 @@ public class CopyPosController : MonoBehaviour
     void Start()
     {
         // The offset is 17 units per direction: direction 1 gives +17, direction -1 gives -17.
-        deltaPosX = 8.5f* direction * 2f;
+        deltaPosX = Setting.width * direction * 2;
         scriptOnParent = transform.parent.GetComponent<ScriptOnParent>();
         rigidbodyOb = GetComponent<Rigidbody2D>();
         if (target == null)

@@ -12,7 +12,7 @@ public class CopyPosPlayer : MonoBehaviour
     void Start()
     {
         // Same 17-unit shift as CopyPosController, in the direction's sign.
-        deltaPosX = 8.5f * direction * 2;
+        deltaPosX = Setting.width * direction * 2;
         if (target == null)
             target = transform.parent.gameObject;
         GameDataManager.getInstance().addGameOverEvent(gameOver);
@@ -53,7 +53,7 @@ public class CopyPosPlayer : MonoBehaviour
             Destroy(particleManagers[i]);
         }
         copyRotation = true;
-        GetComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f);
+        GetComponent<SpriteRenderer>().color = new Color(PlayerController.DIE_SPRITE_COLOR, PlayerController.DIE_SPRITE_COLOR, PlayerController.DIE_SPRITE_COLOR);
     }
 
     /// <summary>

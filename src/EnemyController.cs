@@ -41,9 +41,9 @@ public class EnemyController : ScriptOnParent {
 	public void initSpeed() {
 		float angle = 0;
 		if (Setting.numEnemy%2==0) {
-			angle = 0.0174532925f * (Random.Range(angleSpawnMin,angleSpawnMax)-90);
+			angle = Mathf.Deg2Rad * (Random.Range(angleSpawnMin,angleSpawnMax)-90);
 		} else {
-			angle = 0.0174532925f * (Random.Range(-angleSpawnMax,-angleSpawnMin)-90);
+			angle = Mathf.Deg2Rad * (Random.Range(-angleSpawnMax,-angleSpawnMin)-90);
 		}
 		Vector2 velocity = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle));
 		rigidbodyOb = GetComponent<Rigidbody2D>();

@@ -123,7 +123,7 @@ public class PlayerController : ScriptOnParent {
 			return;
 		}
 		enable = false;
-		float angle = 0.0174532925f*Random.Range(dieAngleMin,dieAngleMax);
+		float angle = Mathf.Deg2Rad*Random.Range(dieAngleMin,dieAngleMax);
 		rigidbodyPl.velocity = new Vector2(-Mathf.Cos(angle)*rigidbodyPl.transform.localScale.x, Mathf.Sin(angle))*dieSpeed;
 		rigidbodyPl.angularVelocity = -Random.Range(dieAngleSpeedMin,dieAngleSpeedMax)*rigidbodyPl.transform.localScale.x;
 		rigidbodyPl.isKinematic = false;
@@ -135,7 +135,7 @@ public class PlayerController : ScriptOnParent {
 	}
 
 	void dieEffect() {
-		GetComponent<SpriteRenderer>().color = new Color(0.5f,0.5f,0.5f);
+		GetComponent<SpriteRenderer>().color = new Color(DIE_SPRITE_COLOR,DIE_SPRITE_COLOR,DIE_SPRITE_COLOR);
 	}
 
 	public void touchDown(Vector2 pos, int fingerId) {

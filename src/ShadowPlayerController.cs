@@ -53,7 +53,7 @@ public class ShadowPlayerController : MonoBehaviour {
 	}
 
 	void dieEffect() {
-		GetComponent<SpriteRenderer>().color = new Color(0.5f,0.5f,0.5f);
+		GetComponent<SpriteRenderer>().color = new Color(PlayerController.DIE_SPRITE_COLOR,PlayerController.DIE_SPRITE_COLOR,PlayerController.DIE_SPRITE_COLOR);
 	}
 
 	void playerChangeDir(int dir) {

@@ -78,7 +78,7 @@ public class SolranorTweenTransition
 		float period = 0.6f;
 		float s = period / 6.2f;
 		float t = ratio - 1;
-		return -1.0f * Mathf.Pow (2.0f, 10.0f * t) * Mathf.Sin ((t - s) * 6.2831855f / period);
+		return -1.0f * Mathf.Pow (2.0f, 10.0f * t) * Mathf.Sin ((t - s) * (2 * Mathf.PI) / period);
 	}
 	
 	public static float easeOutElastic(float ratio) {
