@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test for each of the game's jobs, played through the example's scenes.</summary>
-public class JobTests : GameTest
+/// <summary>One test for each thing the game does, played through the example's scenes.</summary>
+public class GameplayTests : GameTest
 {
     [Fact]
     public void StartUpOpensTheGameSceneAfterHalfASecond()
