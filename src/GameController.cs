@@ -33,7 +33,7 @@ public class GameController : MonoBehaviour {
 		Setting.numEnemy = 0;
 		work = false;
 		GameDataManager.getInstance().setGameBegin();
-		CoinManager.getInstance().addCoinUpEvent(coinUp);;
+		CoinManager.getInstance().addCoinUpEvent(coinUp);
 		GameDataManager.getInstance().addGameOverEvent(gameOver);
 		GameDataManager.getInstance().addGameStartEvent(gameStart);
 		IapManager.getInstance();
